@@ -1,0 +1,31 @@
+// Stand-in for Unity's UI components (UnityEngine.UI) and SceneManager: they keep their state so
+// that the host can read it back; a scene is loaded by Engine at the end of the frame.
+namespace UnityEngine.UI
+{
+    public class Text : Behaviour
+    {
+        public string text = "";
+    }
+
+    public class Button : Behaviour
+    {
+        public bool interactable = true;
+    }
+
+    public class Slider : Behaviour
+    {
+        public float value;
+        public float maxValue = 1f;
+    }
+}
+
+namespace UnityEngine.SceneManagement
+{
+    public static class SceneManager
+    {
+        public static void LoadScene(string sceneName)
+        {
+            Engine.pendingScene = sceneName;
+        }
+    }
+}
