@@ -64,7 +64,7 @@ namespace UnityEngine
         }
 
         /// <summary>What the player does on launch: fresh time and input, PlayerPrefs read from
-        /// their file, and the scene loaded at once.</summary>
+        /// their file, and the scene loaded at once; its Start messages come with the first frame.</summary>
         public static void Start(string scene)
         {
             Time.timeScale = 1f;
