@@ -95,6 +95,7 @@ namespace UnityEngine
         /// </summary>
         public void SendMessage(string methodName, object value = null)
         {
+            Engine.StartPending();
             object[] args = value == null ? new object[0] : new[] { value };
             bool received = false;
             foreach (MonoBehaviour behaviour in components.OfType<MonoBehaviour>().ToList())

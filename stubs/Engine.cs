@@ -107,6 +107,7 @@ namespace UnityEngine
                 Debug.LogWarning(other.name + " has no active collider to enter " + trigger.name);
                 return;
             }
+            StartPending();
             foreach (MonoBehaviour behaviour in Live(trigger))
             {
                 Call(behaviour, "OnTriggerEnter", collider);
@@ -127,14 +128,7 @@ namespace UnityEngine
             Time.frameCount++;
             Time.deltaTime = Step * Time.timeScale;
             time += Time.deltaTime;
-            foreach (MonoBehaviour behaviour in Live())
-            {
-                if (!behaviour.started && behaviour.enabledSent)
-                {
-                    behaviour.started = true;
-                    Call(behaviour, "Start");
-                }
-            }
+            StartPending();
             foreach (MonoBehaviour behaviour in Live())
             {
                 if (behaviour.enabledSent)
@@ -176,6 +170,20 @@ namespace UnityEngine
             if (pendingScene != null)
             {
                 Load(pendingScene);
+            }
+        }
+
+        /// <summary>Start, once, before a component's first Update or the first trigger or
+        /// click that the host delivers, as in Unity, where these come after Start.</summary>
+        internal static void StartPending()
+        {
+            foreach (MonoBehaviour behaviour in Live())
+            {
+                if (!behaviour.started && behaviour.enabledSent)
+                {
+                    behaviour.started = true;
+                    Call(behaviour, "Start");
+                }
             }
         }
 
