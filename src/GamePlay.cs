@@ -136,7 +136,7 @@ public class GamePlay : MonoBehaviour {
 		case "btnNext" 				: 	SceneManager.LoadScene ("Menu");
 										Time.timeScale = 1f;
 										GlobalConstant.Global.isPause = false;
-										GlobalConstant.Global.isNextLevel = true;
+										GlobalConstant.Global.moveToNextMission = true;
 										showAds ();
 										break;
 		case "btnpause" 			:	showAds ();

@@ -55,8 +55,8 @@ public class levelHandler : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Runs on every enable, so re-enabling the object resets health and the timer flag, re-places
-	/// the player and re-activates that level's objects.
+	/// Runs on every enable, so re-enabling the object resets health, the timer flag and the game
+	/// start, re-places the player and re-activates that level's objects.
 	/// </summary>
 	void OnEnable()
 	{
@@ -80,6 +80,8 @@ public class levelHandler : MonoBehaviour
 		// Reset on every enable, so the timer is on only where a branch turns it back on (levels 1
 		// and 6).
 		GlobalConstant.Global.useTimer = false;
+		// The tutorial shows, and the timer waits, until a tap starts the game.
+		GlobalConstant.Global.isGameStart = false;
 
 		// A level outside 1 to 15 matches no branch, leaving the player's position, the targets
 		// and the level objects as they were.
