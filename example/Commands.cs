@@ -11,7 +11,8 @@ using UnityEngine.UI;
 /// </summary>
 public static class Commands
 {
-    /// <summary>Runs one command, then a frame; false once the game ends.</summary>
+    /// <summary>Runs one command, then a frame; false once the game ends. show prints the screen
+    /// that its frame left.</summary>
     public static bool Run(string line)
     {
         string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
@@ -40,7 +41,6 @@ public static class Commands
                     Engine.Run(float.Parse(words[1], CultureInfo.InvariantCulture));
                     break;
                 case "show":
-                    Console.Write(Show());
                     break;
                 case "quit":
                     return false;
@@ -54,6 +54,10 @@ public static class Commands
             Console.WriteLine("Commands: click OBJECT METHOD [ARG] | click OBJECT SetActive true|false | key KEY | tap | enter TRIGGER OTHER | wait SECONDS | show | quit");
         }
         Engine.Frame();
+        if (words.FirstOrDefault() == "show")
+        {
+            Console.Write(Show());
+        }
         return !Engine.QuitRequested;
     }
 
