@@ -85,8 +85,9 @@ public class LevelTests
         Play.Shown("!gameSucces !gameOn");
         Play.Run("wait 4");
         Play.Shown("gameSucces");
-        Assert.Contains("Ad: interstitial shown", Play.Log);
+        Assert.Equal(1, Play.Count("Ad: interstitial shown"));
         Play.Run("click GamePlay btnClick btnNext");
+        Assert.Equal(2, Play.Count("Ad: interstitial shown"));
         Assert.Equal(0, Application.loadedLevel);
         Play.Run("wait 0.05");
         Play.Shown("WeponMenu !firstMenu");
