@@ -129,13 +129,7 @@ namespace UnityEngine
             Time.deltaTime = Step * Time.timeScale;
             time += Time.deltaTime;
             StartPending();
-            foreach (MonoBehaviour behaviour in Live())
-            {
-                if (behaviour.enabledSent)
-                {
-                    Call(behaviour, "Update");
-                }
-            }
+            Broadcast("Update");
             foreach (Timed timed in invokes.Where(t => t.due <= time + 1e-4).OrderBy(t => t.due).ToList())
             {
                 invokes.Remove(timed);
@@ -153,13 +147,7 @@ namespace UnityEngine
                 }
             }
             Drawn.Clear();
-            foreach (MonoBehaviour behaviour in Live())
-            {
-                if (behaviour.enabledSent)
-                {
-                    Call(behaviour, "OnGUI");
-                }
-            }
+            Broadcast("OnGUI");
             keys.Clear();
             tap = null;
             foreach (Object obj in doomed.ToList())
@@ -183,6 +171,18 @@ namespace UnityEngine
                 {
                     behaviour.started = true;
                     Call(behaviour, "Start");
+                }
+            }
+        }
+
+        /// <summary>Sends a per-frame message to each enabled component of an active object.</summary>
+        static void Broadcast(string message)
+        {
+            foreach (MonoBehaviour behaviour in Live())
+            {
+                if (behaviour.enabledSent)
+                {
+                    Call(behaviour, message);
                 }
             }
         }
