@@ -61,8 +61,9 @@ public static class Commands
         return !Engine.QuitRequested;
     }
 
-    /// <summary>Each active object with its text, slider, button and animator state, what OnGUI
-    /// drew in the last frame, and the sound volume.</summary>
+    /// <summary>Each active object with its text, slider, button and animator state, position,
+    /// what plays, a kinematic body and the components that are off; what OnGUI drew in the last
+    /// frame, and the sound volume.</summary>
     public static string Show()
     {
         StringBuilder screen = new StringBuilder();
@@ -73,8 +74,11 @@ public static class Commands
                 obj.GetComponent<Text>() is Text text ? "text=\"" + text.text + "\"" : null,
                 obj.GetComponent<Slider>() is Slider slider ? "slider=" + slider.value + "/" + slider.maxValue : null,
                 obj.GetComponent<Button>() is Button button ? "interactable=" + button.interactable : null,
-                obj.GetComponent<Animator>() is Animator animator ? "animator(" + string.Join(", ", animator.Bools.Select(b => b.Key + "=" + b.Value)) + ")" : null
-            }.Where(s => s != null));
+                obj.GetComponent<Animator>() is Animator animator ? "animator(" + string.Join(", ", animator.Bools.Select(b => b.Key + "=" + b.Value)) + ")" : null,
+                obj.transform.position is Vector3 p && !p.Equals(new Vector3()) ? FormattableString.Invariant($"position=({p.x}, {p.y}, {p.z})") : null,
+                obj.GetComponent<AudioSource>()?.isPlaying == true || obj.GetComponent<ParticleSystem>()?.isPlaying == true ? "playing" : null,
+                obj.GetComponent<Rigidbody>()?.isKinematic == true ? "kinematic" : null
+            }.Concat(obj.GetComponents<Behaviour>().Where(b => !b.enabled).Select(b => b.GetType().Name + " off")).Where(s => s != null));
             screen.AppendLine("  " + obj.name + (state.Length > 0 ? ": " + state : ""));
         }
         foreach ((Rect rect, Texture texture) in Engine.Drawn)

@@ -70,6 +70,7 @@ public static class Scenes
         play.audiosurce = play.gameObject.AddComponent<AudioSource>();
         play.audioclips = new[] { new AudioClip { name = "successClip" }, new AudioClip { name = "gameOverClip" } };
         Wire(play, "gameSucces gamePause");
+        play.fireBar.value = play.fireBar.maxValue = level.stopfireTime.Max();
         Add<GoogleMobileAdsDemoScript>("GoogleMobileAdsDemoScript");
 
         Wire(Add<CallHelpLine>("CallHelpLine"));

@@ -63,6 +63,11 @@ namespace UnityEngine
             return components.OfType<T>().FirstOrDefault();
         }
 
+        public T[] GetComponents<T>()
+        {
+            return components.OfType<T>().ToArray();
+        }
+
         public void SetActive(bool value)
         {
             if (activeSelf == value)

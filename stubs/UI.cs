@@ -15,7 +15,18 @@ namespace UnityEngine.UI
     public class Slider : Behaviour
     {
         public float value;
-        public float maxValue = 1f;
+        float max = 1f;
+
+        /// <summary>As in Unity, a new maximum keeps value within 0 and itself.</summary>
+        public float maxValue
+        {
+            get { return max; }
+            set
+            {
+                max = value;
+                this.value = System.Math.Clamp(this.value, 0, max);
+            }
+        }
     }
 }
 

@@ -67,7 +67,9 @@ public class LevelTests
         Play.Start("GamePlay1");
         PlayerPrefs.SetInt("MissionUnlock", unlocked);
         ParticleSystem fire = Play.Get<ParticleSystem>("fire");
-        Play.Run("tap", "enter StopPoint Player", "click GamePlay btnClick btnThrought", "wait 1");
+        Play.Run("tap", "enter StopPoint Player");
+        Assert.Equal(50, Play.Get<Slider>("fireBar").value);
+        Play.Run("click GamePlay btnClick btnThrought", "wait 1");
         Assert.True(Play.Get<ParticleSystem>("waterpartical").isPlaying);
         Play.Shown("waterspray !rcccamera");
         Play.Run("click GamePlay btnClick StopWater", "wait 1");
