@@ -1,13 +1,15 @@
 // Stand-in for Unity's player loop, the hook of this stand-in that a host (example/ or a test)
 // drives: it registers scene builders by name, loads a scene, runs frames of a fixed step, and
 // delivers key presses, taps and triggers. Messages are found by name, public or private, as Unity
-// does; an exception inside one is printed as an error and the loop goes on.
+// does; an exception inside one is printed as an error and the loop goes on. A frame takes no real
+// time, except while work of the stand-ins is under way on another thread.
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 
 namespace UnityEngine
 {
@@ -40,6 +42,10 @@ namespace UnityEngine
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<Timed> invokes = new List<Timed>();
         internal static readonly HashSet<Object> doomed = new HashSet<Object>();
+        /// <summary>Work of the stand-ins on other threads (a web request, a capture until its
+        /// cleanup), each under way while its test holds. While any is, a frame takes its step of
+        /// real time, as in Unity, so that a wait gives that work its time.</summary>
+        internal static readonly List<Func<bool>> work = new List<Func<bool>>();
         internal static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>();
         internal static (float x, float y)? tap;
         internal static double time;
@@ -125,6 +131,11 @@ namespace UnityEngine
 
         public static void Frame()
         {
+            work.RemoveAll(underWay => !underWay());
+            if (work.Count > 0)
+            {
+                Thread.Sleep(TimeSpan.FromSeconds(Step));
+            }
             Time.frameCount++;
             Time.deltaTime = Step * Time.timeScale;
             time += Time.deltaTime;

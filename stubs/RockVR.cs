@@ -1,7 +1,8 @@
 // Stand-in for the rest of the RockVR video-capture plug-in beside src/RockVR/Video. There is no
 // renderer or microphone: on StopCapture, VideoCapture writes a blank video and AudioCapture a
 // silent audio file, each as long as the game time captured, with ffmpeg (Debian's, unless the
-// FFMPEG_PATH setting points elsewhere), then raises OnComplete from its next frame.
+// FFMPEG_PATH setting points elsewhere), then raises OnComplete from its next frame. From StopCapture
+// until Cleanup, which follows the caller's merge, frames keep to real time.
 using System;
 using System.Diagnostics;
 using System.Globalization;
@@ -70,13 +71,17 @@ namespace RockVR.Video
         internal string path;
         double startTime;
         Task writing;
+        volatile bool stopped;
 
         /// <summary>ffmpeg's input and output options, and the file's extension.</summary>
         internal abstract string Source { get; }
         internal abstract string Extension { get; }
 
+        /// <summary>A new session, with none of the last session's handlers.</summary>
         public void StartCapture()
         {
+            eventDelegate = new EventDelegate();
+            stopped = false;
             startTime = Engine.time;
             path = Path.Combine(PathConfig.saveFolder, Guid.NewGuid().ToString("N") + Extension);
         }
@@ -84,12 +89,15 @@ namespace RockVR.Video
         public void StopCapture()
         {
             string seconds = (Engine.time - startTime).ToString("0.###", CultureInfo.InvariantCulture);
+            stopped = true;
+            Engine.work.Add(() => stopped && !destroyed);
             writing = Task.Run(() => PathConfig.Ffmpeg(Source + " -t " + seconds + " \"" + path + "\""));
         }
 
         public void Cleanup()
         {
             File.Delete(path);
+            stopped = false;
         }
 
         void Update()

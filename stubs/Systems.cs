@@ -181,7 +181,7 @@ namespace UnityEngine
 
     /// <summary>A real HTTP GET through HttpClient, which honours the proxy setting
     /// (HttpClient.DefaultProxy, from HTTP_PROXY by default). A coroutine that yields it resumes
-    /// when it is done.</summary>
+    /// when it is done; until then frames keep to real time.</summary>
     public class WWW
     {
         public string url { get; private set; }
@@ -192,6 +192,7 @@ namespace UnityEngine
         {
             this.url = url;
             done = Get();
+            Engine.work.Add(() => !done.IsCompleted);
         }
 
         async Task Get()

@@ -125,8 +125,9 @@ public class MenuTests
         Play.Start("Menu");
         PlayerPrefs.SetInt("totalCoins", 500);
         Play.Run("click MainMenu ButtonClicked getBonusClicked", "click MainMenu ButtonClicked rate5StarsClicked");
-        Play.Shown("errorPanel !bonusPanel");
-        Play.Until(() => Engine.Find("errorPanelOkBtn").activeSelf);
+        Play.Shown("errorPanel !bonusPanel !errorPanelOkBtn");
+        Play.Run("wait 2");
+        Play.Shown("errorPanelOkBtn");
         Assert.Equal("No Internet available.\nPlease! check your network.", Play.Get<Text>("erroPanelText").text);
         Assert.Equal(500, PlayerPrefs.GetInt("totalCoins", 0));
         Play.Shown("getBonusBtn");
@@ -142,10 +143,9 @@ public class MenuTests
                 await client.GetStream().WriteAsync(Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: 0\r\nConnection: close\r\n\r\n"));
             }
         });
-        Play.Run("click MainMenu ButtonClicked errorPanelOkBtn", "click MainMenu ButtonClicked rate5StarsClicked");
-        Play.Until(() => !Engine.Find("errorPanel").activeSelf);
+        Play.Run("click MainMenu ButtonClicked errorPanelOkBtn", "click MainMenu ButtonClicked rate5StarsClicked", "wait 2");
         proxy.Stop();
-        Play.Shown("!getBonusBtn");
+        Play.Shown("!errorPanel !getBonusBtn");
         Assert.Equal(2500, PlayerPrefs.GetInt("totalCoins", 0));
         Assert.Equal("", Play.Get<Text>("Coins").text);
         Play.Run("wait 5");

@@ -1,9 +1,7 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -45,18 +43,6 @@ static class Play
         {
             Commands.Run(command);
         }
-    }
-
-    /// <summary>Frames until done holds, for work on other threads (HTTP, ffmpeg).</summary>
-    public static void Until(Func<bool> done)
-    {
-        Stopwatch clock = Stopwatch.StartNew();
-        while (!done() && clock.Elapsed.TotalSeconds < 30)
-        {
-            Thread.Sleep(20);
-            Engine.Frame();
-        }
-        Assert.True(done());
     }
 
     public static T Get<T>(string name)
