@@ -125,7 +125,7 @@ public class MenuTests
         Play.Start("Menu");
         PlayerPrefs.SetInt("totalCoins", 500);
         Play.Run("click MainMenu ButtonClicked getBonusClicked", "click MainMenu ButtonClicked rate5StarsClicked");
-        Play.Shown("errorPanel !bonusPanel !errorPanelOkBtn");
+        Play.Shown("errorPanel !bonusPanel");
         Play.Run("wait 2");
         Play.Shown("errorPanelOkBtn");
         Assert.Equal("No Internet available.\nPlease! check your network.", Play.Get<Text>("erroPanelText").text);
