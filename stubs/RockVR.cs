@@ -77,10 +77,8 @@ namespace RockVR.Video
         internal abstract string Source { get; }
         internal abstract string Extension { get; }
 
-        /// <summary>A new session, with none of the last session's handlers.</summary>
         public void StartCapture()
         {
-            eventDelegate = new EventDelegate();
             stopped = false;
             startTime = Engine.time;
             path = Path.Combine(PathConfig.saveFolder, Guid.NewGuid().ToString("N") + Extension);

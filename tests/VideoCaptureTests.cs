@@ -18,7 +18,9 @@ public class VideoCaptureTests
         Assert.Equal(VideoCaptureCtrl.StatusType.FINISH, capture.status);
         Play.Run("click VideoCaptureCtrl StartCapture", "wait 1", "click VideoCaptureCtrl StopCapture", "wait 3");
         Assert.Equal(VideoCaptureCtrl.StatusType.FINISH, capture.status);
-        Assert.Equal(2, completed);
+        Play.Run("click VideoCaptureCtrl StartCapture", "wait 1", "click VideoCapture SetActive false", "click VideoCaptureCtrl StopCapture", "wait 3");
+        Assert.Equal(VideoCaptureCtrl.StatusType.FINISH, capture.status);
+        Assert.Equal(3, completed);
         string[] files = Directory.GetFiles(PathConfig.saveFolder);
         Assert.Equal(2, files.Length);
         Assert.All(files, file => Assert.StartsWith("capture_", Path.GetFileName(file)));

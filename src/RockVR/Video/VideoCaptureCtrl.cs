@@ -128,6 +128,7 @@ namespace RockVR.Video
                     videoCaptureRequiredCount++;
 
                     capture.StartCapture();
+                    capture.eventDelegate.OnComplete -= OnVideoCaptureComplete;
                     capture.eventDelegate.OnComplete += OnVideoCaptureComplete;
                 }
             }
@@ -135,6 +136,7 @@ namespace RockVR.Video
             if (isCaptureAudio == true)
             {
                 this.AudioCapture.StartCapture();
+                this.AudioCapture.eventDelegate.OnComplete -= OnAudioCaptureComplete;
                 this.AudioCapture.eventDelegate.OnComplete += OnAudioCaptureComplete;
             }
             videoCaptureFinishCount = 0;
@@ -163,9 +165,10 @@ namespace RockVR.Video
             {
                 VideoCapture capture = VideoCaptures[i];
 
-                // Captures deactivated after the session started are not stopped.
+                // Captures deactivated after the session started are not stopped, nor waited for.
                 if (capture.gameObject.activeSelf == false)
                 {
+                    videoCaptureRequiredCount--;
                     continue;
                 }
 
