@@ -31,8 +31,9 @@ public static class Scenes
         levels.levels = Enumerable.Range(1, 15).Select(i => Add<Button>("levels" + i)).ToArray();
         Array.ForEach(levels.levels, button => button.interactable = false);
         levels.lockimgelist = Objects("lockimgelist", true);
-        Wire(levels, "loadingScreen");
         Wire(menu, "WeponMenu settingsMenu cridetMenu helpPanel bonusPanel errorPanel missionRewardPannel exitDailog pricePannel upGradeBackBtn");
+        levels.mainlevel = menu.WeponMenu;
+        Wire(levels, "loadingScreen");
         Add<FacebookController>("FacebookController");
     }
 

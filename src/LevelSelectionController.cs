@@ -135,10 +135,8 @@ public class LevelSelectionController : MonoBehaviour {
 			SceneManager.LoadScene ("GamePlay1");
 			break;
 		case "bACK":
-			Global.currentLevel = 15;
 			this.gameObject.SetActive (false);
-			loadingScreen.SetActive (true);
-			SceneManager.LoadScene ("GamePlay1");
+			mainlevel.SetActive (true);
 			break;
 		
 

@@ -70,6 +70,7 @@ public class MainMenu : MonoBehaviour
         {
             firstMenu.SetActive(false);
             WeponMenu.SetActive(true);
+            isGunMenu = true;
         }
 
         // Level 1 is the default. Only a stored level above 1 is replaced by GlobalConstant's
@@ -92,6 +93,7 @@ public class MainMenu : MonoBehaviour
         {
             case "btnPlay":
                 WeponMenu.SetActive(true);
+                isGunMenu = true;
                 settingsMenu.SetActive(false);
                 firstMenu.SetActive(false);
                 source.PlayOneShot(btnClickSound[0]);
@@ -111,6 +113,7 @@ public class MainMenu : MonoBehaviour
                 firstMenu.SetActive(false);
                 levelSelection.SetActive(false);
                 WeponMenu.SetActive(true);
+                isGunMenu = true;
                 break;
              
             case "btnUpgrade":
@@ -146,6 +149,7 @@ public class MainMenu : MonoBehaviour
                 WeponMenu.SetActive(false);
                 break;
             case "btnCloseSetting":
+                isGunMenu = false;
                 source.PlayOneShot(btnClickSound[0]);
                 settingsMenu.SetActive(false);
                 WeponMenu.SetActive(false);
@@ -349,15 +353,17 @@ public class MainMenu : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
     {
+#if UNITY_EDITOR
         if (Input.GetKeyDown(KeyCode.D))
         {
             PlayerPrefs.DeleteAll();
         }
+#endif
         if (Input.GetKeyDown(KeyCode.Escape))
         {
             // Each Escape press flips isExit. On the main screen the first press opens the exit
             // dialog and hides every other panel, and the second press closes it. The interstitial
-            // is called 0.4 s after the dialog opens.
+            // is called 0.4 s after the dialog opens. The weapon menu stays open and clears isExit.
             isExit = !isExit;
             if (isExit&&!isGunMenu&&(!isHelpMenu))
             {
@@ -370,6 +376,7 @@ public class MainMenu : MonoBehaviour
             }
             else if(isGunMenu)
             {
+                isExit = false;
                 firstMenu.SetActive(false);
                 exitDailog.SetActive(false);
                 WeponMenu.SetActive(true);

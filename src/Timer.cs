@@ -11,12 +11,13 @@ public class Timer : MonoBehaviour
     [HideInInspector]
     public float targetTime = 60f;
     bool ShowlLabel = true;
-    Rect rectTime = new Rect(Screen.width / 2, 70, 150, 100);
+    Rect rectTime;
 
     // Use this for initialization
     void Start()
     {
         GlobalConstant.Global.useTimer = true;
+        rectTime = new Rect(Screen.width / 2, 70, 150, 100);
         targetTime = GlobalConstant.Global.targetTime;
         Invoke("ShowTime", 0.5f);
     }

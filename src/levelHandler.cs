@@ -139,6 +139,7 @@ public class levelHandler : MonoBehaviour
 		{
 			Player.transform.position=playerPosition[3].transform.position;
 			Player.transform.rotation =new Quaternion(0,0.7166096f,0,0.9216838f);
+			GlobalConstant.Global.targetKill=4;
 			GlobalConstant.Global.playerHealthDecRatio=5;
 			GlobalConstant.Global.targetTime = 120;
 			if (ObjectsShowInLevel1 != null) 

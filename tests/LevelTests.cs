@@ -7,6 +7,7 @@ public class LevelTests
 {
     [Theory]
     [InlineData(2, 120, false, true)]
+    [InlineData(4, 120, false, false)]
     [InlineData(6, 100, true, false)]
     public void LevelSetupFollowsTheCurrentLevel(int level, float targetTime, bool useTimer, bool playerMoves)
     {

@@ -153,14 +153,14 @@ public class MenuTests
     }
 
     [Fact]
-    public void KeyDResetsTheSavedProgress()
+    public void KeyDKeepsTheSavedProgress()
     {
         Play.Start("Menu");
         PlayerPrefs.SetInt("MissionUnlock", 3);
         PlayerPrefs.Save();
         Play.Run("key D");
         Engine.Start("Menu");
-        Assert.Equal(1, PlayerPrefs.GetInt("MissionUnlock", 1));
+        Assert.Equal(3, PlayerPrefs.GetInt("MissionUnlock", 1));
     }
 
     [Fact]
@@ -171,6 +171,9 @@ public class MenuTests
         Play.Run("click MainMenu ButtonClicked btnBackToMenu");
         Assert.Equal(2, Play.Count("Scene loaded: Menu"));
         Assert.Contains("Handheld.StartActivityIndicator", Play.Log);
+        Play.Run("click MainMenu ButtonClicked btnPlay", "click levelSelection SetActive true", "click levelSelection levelbtnClick bACK");
+        Play.Shown("WeponMenu !levelSelection !loadingScreen");
+        Assert.Equal(0, Play.Count("Scene loaded: GamePlay1"));
         Play.Run("click levelSelection SetActive true");
         for (int i = 1; i <= 15; i++)
         {
