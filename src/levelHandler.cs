@@ -73,8 +73,8 @@ public class levelHandler : MonoBehaviour
 		// the full-screen button over the tutorial draws nothing.
 		guiEmptyStyle = new GUIStyle();
 		GlobalConstant.Global.ismainMenu = false;
-		// -1 is SleepTimeout.NeverSleep, which keeps the device screen on during play.
-		Screen.sleepTimeout = -1;
+		// Keeps the device screen on during play.
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		print (selectedLevel+" level");
 		GlobalConstant.Global.playerHealth = 100;
 		// Reset on every enable, so the timer is on only where a branch turns it back on (levels 1

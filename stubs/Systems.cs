@@ -25,6 +25,11 @@ namespace UnityEngine
         public static int sleepTimeout { get; set; }
     }
 
+    public static class SleepTimeout
+    {
+        public const int NeverSleep = -1;
+    }
+
     public static class Application
     {
         public static int targetFrameRate { get; set; }
