@@ -101,11 +101,11 @@ public class GamePlay : MonoBehaviour {
 			gameOn.SetActive (false);
 			// The unlock only advances when the level cleared is the highest unlocked one. With 3
 			// unlocked, clearing 3 stores 4, while replaying 2 keeps 3.
-			int mostScore=PlayerPrefs.GetInt("MissionUnlock",1);
-			if (mostScore == GlobalConstant.Global.currentLevel) {
-				mostScore++;
+			int missionUnlock=PlayerPrefs.GetInt("MissionUnlock",1);
+			if (missionUnlock == GlobalConstant.Global.currentLevel) {
+				missionUnlock++;
 			}
-			PlayerPrefs.SetInt ("MissionUnlock", mostScore);
+			PlayerPrefs.SetInt ("MissionUnlock", missionUnlock);
 			PlayerPrefs.Save ();
 		}
 	}
